@@ -3,32 +3,27 @@ using Xunit;
 
 public class ValidatorTests
 {
-    // Types one character at a time, as an input field does: the validator gets the field's text and caret.
-    private static (string Text, int Caret) Type(TMP_InputValidator validator, string text, int caret, string typed)
+    private static (string Text, int Caret) Type(TMP_InputValidator validator, string text, string typed)
     {
-        foreach (var ch in typed)
-        {
-            validator.Validate(ref text, ref caret, ch);
-        }
+        var caret = text.Length;
+        Program.Type(validator, ref text, ref caret, typed);
         return (text, caret);
     }
 
     [Fact]
     public void DigitValidatorTakesDigitsAndRefusesALetter()
     {
-        var validator = new TMP_DigitValidator();
-        Assert.Equal(("123", 3), Type(validator, "", 0, "123"));
+        Assert.Equal(("123", 3), Type(new TMP_DigitValidator(), "", "12a3"));
         var text = "123";
         var caret = 3;
-        Assert.Equal((char)0, validator.Validate(ref text, ref caret, 'a'));
-        Assert.Equal(("123", 3), (text, caret));
+        Assert.Equal((char)0, new TMP_DigitValidator().Validate(ref text, ref caret, 'a'));
     }
 
     [Fact]
     public void PhoneNumberValidatorFormatsTenDigitsAndRefusesMore()
     {
         var validator = new TMP_PhoneNumberValidator();
-        Assert.Equal(("(555) 123-4567", 14), Type(validator, "", 0, "5551234567"));
-        Assert.Equal(("(555) 123-4567", 14), Type(validator, "(555) 123-4567", 14, "a8"));
+        Assert.Equal(("(555) 123-4567", 14), Type(validator, "", "5551234567"));
+        Assert.Equal(("(555) 123-4567", 14), Type(validator, "(555) 123-4567", "a8"));
     }
 }

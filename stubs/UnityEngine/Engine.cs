@@ -16,9 +16,6 @@ namespace UnityEngine
         private static bool released;
         private static GameObject pressed;
 
-        /// <summary>
-        /// Plays one frame of Time.deltaTime seconds.
-        /// </summary>
         public static void Step()
         {
             foreach (var behaviour in Behaviours(false).Where(b => seen.Add(b) && b.enabled))
@@ -83,17 +80,11 @@ namespace UnityEngine
             released = true;
         }
 
-        /// <summary>
-        /// Sets a serialized field, private ones too, as a loaded scene does.
-        /// </summary>
         public static void Set(Object target, string field, object value)
         {
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        /// <summary>
-        /// Empties the scene and sets the clock back to 0.
-        /// </summary>
         public static void Clear()
         {
             objects.Clear();

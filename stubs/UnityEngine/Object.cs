@@ -139,7 +139,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Rect rect { get; set; } = new Rect(-50, -50, 100, 100);
+        public Rect rect { get; set; } = new Rect { width = 100, height = 100 };
 
         public Vector2 anchoredPosition => new Vector2(this.localPosition.x, this.localPosition.y);
     }
@@ -209,7 +209,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
     {
     }

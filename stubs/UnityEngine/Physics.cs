@@ -4,9 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A perspective camera looking along +z, 60 degrees of vertical view on a screen of 1920 x 1080 pixels.
-    /// </summary>
+    // Perspective, looking along +z, 60 degrees of vertical view on 1920 x 1080 pixels.
     public class Camera : Behaviour
     {
         private const float Width = 1920;
@@ -46,9 +44,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>
-        /// Finds the nearest sphere collider of an active object that the ray enters, or that holds its origin.
-        /// </summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
@@ -87,9 +82,7 @@ namespace UnityEngine
         Impulse,
     }
 
-    /// <summary>
-    /// A body of mass 1 under gravity (0, -9.81), moved each fixed step unless it is frozen.
-    /// </summary>
+    // Mass 1, under gravity (0, -9.81) unless frozen.
     public class Rigidbody2D : Component
     {
         public RigidbodyConstraints2D constraints;

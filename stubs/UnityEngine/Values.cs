@@ -60,37 +60,19 @@ namespace UnityEngine
         public float b;
         public float a;
 
-        public Color(float r, float g, float b, float a = 1)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
+        public static Color blue => new Color { b = 1, a = 1 };
 
-        public static Color blue => new Color(0, 0, 1);
+        public static Color yellow => new Color { r = 1, g = 0.92f, b = 0.016f, a = 1 };
 
-        public static Color yellow => new Color(1, 0.92f, 0.016f);
+        public static Color grey => new Color { r = 0.5f, g = 0.5f, b = 0.5f, a = 1 };
 
-        public static Color grey => new Color(0.5f, 0.5f, 0.5f);
-
-        public static Color white => new Color(1, 1, 1);
+        public static Color white => new Color { r = 1, g = 1, b = 1, a = 1 };
     }
 
     public struct Rect
     {
-        public float x;
-        public float y;
         public float width;
         public float height;
-
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
     }
 
     public struct Ray

@@ -24,7 +24,7 @@ namespace LayerLab.CasualGame
         {
             var rect = this.GetComponent<RectTransform>().rect;
             var copy = Instantiate(this.egg, this.transform);
-            copy.transform.localPosition = new Vector3(Random.Range(rect.x, rect.x + rect.width), Random.Range(rect.y, rect.y + rect.height));
+            copy.transform.localPosition = new Vector3(Random.Range(-rect.width / 2, rect.width / 2), Random.Range(-rect.height / 2, rect.height / 2));
         }
 
         public void UpdateEggText()
