@@ -16,7 +16,11 @@ public class ShowHider : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        GameObject obj = GameObject.Find(@"/Canvas/Panels/FindImageOther/Character0");
+        if (this.obj == null)
+        {
+            this.obj = GameObject.Find(@"/Canvas/Panels/FindImageOther/Character0");
+        }
+        GameObject obj = this.obj;
         
         if(obj != null)
         {

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using LayerLab.CasualGame;
 using TMPro;
 using UnityEngine;
@@ -139,6 +142,25 @@ public class GameTests
         GameObject.Find("DropdownWithPlaceholder").GetComponent<TMP_Dropdown>().value = 0;
         sample.OnButtonClick();
         Assert.Equal("Selected values:\n1 - 0", GameObject.Find("Dropdowns/Text").GetComponent<TextMeshProUGUI>().text);
+    }
+
+    [Fact]
+    public void ShowHiderHidesCharacter0InSecondsDivisibleByThreeAndShowsItAgain()
+    {
+        var states = new List<(int Second, bool Shown)>();
+        for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 4500; Thread.Sleep(20))
+        {
+            var second = DateTime.Now.Second;
+            Engine.Step();
+            if (second == DateTime.Now.Second)
+            {
+                states.Add((second, GameObject.Find("FindImageOther/Character0") != null));
+            }
+        }
+        var hidden = states.FindIndex(s => !s.Shown);
+        Assert.All(states, s => Assert.Equal(s.Second % 3 != 0, s.Shown));
+        Assert.InRange(hidden, 0, states.Count);
+        Assert.Contains(states.Skip(hidden), s => s.Shown);
     }
 
     [Fact]
