@@ -36,6 +36,7 @@ public static class Program
     {
         var argument = string.Join(' ', words.Skip(1));
         var target = GameObject.Find(argument);
+        var behaviour = target?.GetComponent<MonoBehaviour>();
         try
         {
             switch (words[0])
@@ -57,9 +58,9 @@ public static class Program
                 case "release":
                     Engine.Release();
                     break;
-                case "enable" when target?.GetComponent<MonoBehaviour>() != null:
-                case "disable" when target?.GetComponent<MonoBehaviour>() != null:
-                    target.GetComponent<MonoBehaviour>().enabled = words[0] == "enable";
+                case "enable" when behaviour != null:
+                case "disable" when behaviour != null:
+                    behaviour.enabled = words[0] == "enable";
                     return true;
                 case "press":
                 case "enable":
