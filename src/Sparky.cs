@@ -14,7 +14,7 @@ public class Sparky : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartPosition = transform.position;
+        StartPosition = transform.GetComponent<RectTransform>().anchoredPosition;
     }
 
     void FixedUpdate()

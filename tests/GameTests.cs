@@ -163,10 +163,14 @@ public class GameTests
         Assert.Contains(states.Skip(hidden), s => s.Shown);
     }
 
-    [Fact]
-    public void SparkFallsBelowItsTriggerLineAndIsPushedBackUp()
+    // Under PanelControl, its world and anchored heights differ.
+    [Theory]
+    [InlineData("Canvas")]
+    [InlineData("PanelControl")]
+    public void SparkFallsBelowItsTriggerLineAndIsPushedBackUp(string parent)
     {
         var spark = GameObject.Find("Spark");
+        spark.transform.SetParent(GameObject.Find(parent).transform);
         var line = spark.transform.position.y - 1;
         var heights = Enumerable.Range(0, 250).Select(frame =>
         {

@@ -17,6 +17,8 @@ namespace UnityEngine
 
         public static Vector2 up => new Vector2(0, 1);
 
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y);
+
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
 
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
