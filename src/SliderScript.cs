@@ -42,7 +42,7 @@ public class SliderScript : MonoBehaviour
         var prefixPath = @"/Canvas/Panels/BattlePlay";
         var pathTestSlider = prefixPath + @"/Slider01_IconType";
 
-        var obj = GameObject.Find(@pathTestSlider);
+        var obj = GameObject.Find(pathTestSlider);
         this.slider = obj.GetComponent<Slider>();
         this.slider.value = 0;
 
@@ -52,28 +52,23 @@ public class SliderScript : MonoBehaviour
         var pathCharacter2 = prefixPath + @"/Character_Info/Slot2";
         var pathCharacter3 = prefixPath + @"/Character_Info/Slot3";
         
-        var pathIconC0 = @""+ pathCharacter0;
-        var pathIconC1 = @"" + pathCharacter1;
-        var pathIconC2 = @"" + pathCharacter2;
-        var pathIconC3 = @"" + pathCharacter3;
-
        
         
         var P0GreyPath = pathCharacter0 + @"/Mask/CharacterGray";
         var P2GreyPath = pathCharacter2 + @"/Mask/CharacterGray";
         
 
-        var o0 = GameObject.Find(@pathIconC0);
-        this.P0Grey = GameObject.Find(@P0GreyPath);
+        var o0 = GameObject.Find(pathCharacter0);
+        this.P0Grey = GameObject.Find(P0GreyPath);
 
-        var o1 = GameObject.Find(@pathIconC1);
-        this.P1Grey = GameObject.Find(@pathCharacter1 + @"/Mask/CharacterGray");
+        var o1 = GameObject.Find(pathCharacter1);
+        this.P1Grey = GameObject.Find(pathCharacter1 + @"/Mask/CharacterGray");
 
-        var o2 = GameObject.Find(@pathIconC2);
-        this.P2Grey = GameObject.Find(@P2GreyPath);
+        var o2 = GameObject.Find(pathCharacter2);
+        this.P2Grey = GameObject.Find(P2GreyPath);
 
-        var o3 = GameObject.Find(@pathIconC3);
-        this.P3Grey = GameObject.Find(@pathCharacter3 + @"/Mask/CharacterGray");
+        var o3 = GameObject.Find(pathCharacter3);
+        this.P3Grey = GameObject.Find(pathCharacter3 + @"/Mask/CharacterGray");
 
         this.P0Image = o0.GetComponent<Image>();
         // The original colour is saved before greying, so that Update can restore it when the slot
@@ -97,7 +92,7 @@ public class SliderScript : MonoBehaviour
         this.P3Image.color = Color.grey;
 
         var pathSliderIcon = pathTestSlider + "/Slider01_Icon2/Text";
-        var o4 = GameObject.Find(@pathSliderIcon);
+        var o4 = GameObject.Find(pathSliderIcon);
         if (o4 != null)
         {
             this.tmpSlider = o4.GetComponent<TextMeshProUGUI>();
