@@ -130,15 +130,15 @@ public class SliderScript : MonoBehaviour
             // s later.
             if (this.slider.value > .5f)
             {
-                this.slider.value = this.slider.value + ((float).13 * Time.deltaTime);
+                this.slider.value = this.slider.value + (.13f * Time.deltaTime);
             }
             else if (this.slider.value > .3f)
             {
-                this.slider.value = this.slider.value + ((float).11 * Time.deltaTime);
+                this.slider.value = this.slider.value + (.11f * Time.deltaTime);
             }
             else
             {
-                this.slider.value = this.slider.value + ((float).08 * Time.deltaTime);
+                this.slider.value = this.slider.value + (.08f * Time.deltaTime);
             }
 
             // The label shows whole tenths, truncated. For example, 0.37 shows "3".
