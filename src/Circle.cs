@@ -8,7 +8,7 @@ public class Circle : MonoBehaviour
     private float _angle;
 
     Color mouseOverColor = Color.blue;
-    //get the object orignial color   
+    //get the object original color   
     Color originalColor = Color.yellow;
 
 

@@ -6,7 +6,7 @@ using UnityEngine;
 class DragTransform : MonoBehaviour
 {
     Color mouseOverColor = Color.blue;
-    //get the object orignial color   
+    //get the object original color   
     Color originalColor = Color.yellow;
 
 
